@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Same firing pattern as HelicopterShoot, used by the manager as the missile weapon.
+/// </summary>
+public class HelicopterShootFront : MonoBehaviour {
+
+	public Transform bombPrefab;
+	
+	public float bombSpeed = 1;
+	public float shootingRate = 2;
+	public Vector3 offSet; 
+	
+	private Vector2 direction;
+	
+	public float directionX;
+	public float directionY;
+	
+	
+	private float shootCooldown;
+	
+	public bool canAttack
+	{
+		get { return shootCooldown <= 0f; }
+	}
+	
+	void Start()
+	{
+	}
+	
+	void Update () 
+	{
+		if(shootCooldown > 0)
+		{
+			shootCooldown -= Time.deltaTime;
+		}
+		if(canAttack)
+		{
+			Attack();
+		}
+	}
+	
+	public void Attack () 
+	{
+		shootCooldown = shootingRate;
+		
+		direction = new Vector2 (directionX, directionY);
+		// Normalized so bombSpeed is the launch speed regardless of the direction values' size.
+		direction = direction.normalized;
+		
+		Transform ThrowItemClone = Instantiate(bombPrefab, transform.position + offSet, Quaternion.identity) as Transform;
+		ThrowItemClone.rigidbody2D.velocity = direction * bombSpeed;
+	}
+
+}
