@@ -10,9 +10,7 @@ public class EnemyDieBox : Platform2D {
 	
 	Vector3 heroPosition;
 
-	void awake() {
-		// Lowercase awake is not a Unity message, so this never runs and the inspector value is
-		// used.
+	void Awake() {
 		bounceAmount = 3;
 	}
 

@@ -11,7 +11,7 @@ public class Destroy : MonoBehaviour
 	{
 	
 	}
-	void OnTriggerEnter2d (BoxCollider2D other)
+	void OnTriggerEnter2D (Collider2D other)
 	{
 		destroyBulletScript = other.GetComponent<DestroyBullet>();
 		Destroy(destroyBulletScript.gameObject);

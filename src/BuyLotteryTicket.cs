@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BuyLotteryTicket : MonoBehaviour {
+	/// <summary>
+	/// The price of the ticket last bought; the lottery scene pays its prizes and replays from it.
+	/// </summary>
+	public static int price;
+	public int ticketPrice;
+	public string levelName;
+
+	void OnClick() {
+		int coins = PlayerPrefs.GetInt("TCoins");
+		// With too few coins the tap is ignored.
+		if (coins >= ticketPrice) {
+			price = ticketPrice;
+			PlayerPrefs.SetInt("TCoins", coins - ticketPrice);
+			if (!string.IsNullOrEmpty( levelName ) ) 
+			{ 
+				Time.timeScale = 1;
+				AutoFade.LoadLevel(levelName, 1f, 1f, Color.black);
+			} 
+		}
+	}
+}
