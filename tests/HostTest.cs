@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnionAssets.FLE;
 using Xunit;
@@ -18,6 +19,13 @@ public abstract class HostTest
 		FB.Reset();
 		ConnectToFB.IsAuntifivated = false;
 		ConnectToGameServices.Connected = false;
+	}
+
+	/// <summary>Loads a scene of its own: the objects built, then their Awake.</summary>
+	protected static void Scene(Action build)
+	{
+		Host.Clear();
+		Host.Load(build);
 	}
 
 	/// <summary>A new object at (x, y), under parent when given.</summary>

@@ -17,18 +17,20 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<Routine> invokes = new List<Routine>();
-		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
+		static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static bool loading;
 		static string pendingLevel;
-		const float Epsilon = 1e-4f;
+		const double Epsilon = 1e-6;
+		/// <summary>Game time, kept in double so that long runs stay exact to the frame.</summary>
+		internal static double now;
 
 		class Routine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public MethodInfo method;
-			public float at, repeat;
+			public double at, repeat;
 			public bool endOfFrame;
 			public int frame;
 		}
@@ -78,7 +80,7 @@ namespace UnityEngine
 		/// <summary>Runs frames for this much game time.</summary>
 		public static void Run(float seconds)
 		{
-			for (float t = 0; t < seconds - Epsilon; t += 0.02f)
+			for (int frame = (int)Math.Round(seconds / 0.02f); frame > 0; frame--)
 				Step();
 		}
 
@@ -87,7 +89,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			frameCount++;
-			Time.time += Time.deltaTime;
+			now += Time.deltaTime;
 			MonoBehaviour[] scripts = scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
 			foreach (MonoBehaviour b in scripts)
 				if (Runs(b) && !b.started)
@@ -103,10 +105,10 @@ namespace UnityEngine
 			}
 			Message(scripts, "Update");
 			foreach (Routine r in routines.ToArray())
-				if (!r.endOfFrame && r.frame != frameCount && Time.time + Epsilon >= r.at)
+				if (!r.endOfFrame && r.frame != frameCount && now + Epsilon >= r.at)
 					Resume(r);
 			foreach (Routine r in invokes.ToArray())
-				if (Live(r.owner) && r.owner.gameObject.activeInHierarchy && Time.time + Epsilon >= r.at)
+				if (Live(r.owner) && r.owner.gameObject.activeInHierarchy && now + Epsilon >= r.at)
 				{
 					r.at += r.repeat;
 					r.method.Invoke(r.owner, null);
@@ -115,7 +117,7 @@ namespace UnityEngine
 				if (r.endOfFrame)
 					Resume(r);
 			foreach (var d in destroys.ToArray())
-				if (Time.time + Epsilon >= d.at)
+				if (now + Epsilon >= d.at)
 				{
 					destroys.Remove(d);
 					Kill(d.obj);
@@ -186,17 +188,17 @@ namespace UnityEngine
 				return;
 			r.frame = frameCount;
 			r.endOfFrame = r.body.Current is WaitForEndOfFrame;
-			r.at = Time.time + (r.body.Current is WaitForSeconds w ? w.seconds : 0f);
+			r.at = now + (r.body.Current is WaitForSeconds w ? w.seconds : 0f);
 			routines.Add(r);
 		}
 
 		internal static void InvokeRepeating(MonoBehaviour owner, string name, float time, float repeat)
 		{
 			MethodInfo method = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			invokes.Add(new Routine { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+			invokes.Add(new Routine { owner = owner, method = method, at = now + time, repeat = repeat });
 		}
 
-		internal static void Destroy(Object obj, float t) => destroys.Add((obj, Time.time + t));
+		internal static void Destroy(Object obj, float t) => destroys.Add((obj, now + t));
 
 		static void Kill(Object obj)
 		{

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		/// <summary>Game time since the host began, advanced by each frame.</summary>
-		public static float time { get; internal set; }
+		public static float time => (float)Host.now;
 		/// <summary>A frame is a fixed 0.02 s of game time, scaled.</summary>
 		public static float deltaTime => 0.02f * timeScale;
 		public static float fixedDeltaTime => deltaTime;
