@@ -13,6 +13,7 @@ public abstract class HostTest
 		Host.Clear();
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
+		UnityEngine.Random.seed = 1;
 		Application.loadedLevelName = "";
 		SA_Singleton<UM_InAppPurchaseManager>.Forget();
 		SA_Singleton<UM_GameServiceManager>.Forget();
