@@ -49,7 +49,8 @@ namespace UnityEngine
 			try { build(); }
 			finally { loading = false; }
 			foreach (GameObject g in scene.ToArray())
-				AwakeTree(g);
+				foreach (Component c in g.components.ToArray())
+					Awake(c);
 		}
 
 		/// <summary>Keeps an object and its children out of the scene, as a prefab or an object that
