@@ -68,7 +68,7 @@ public class TsjJail : MonoBehaviour {
 			fallSprite.enabled = true;
 		
 			//conta o tempo
-			timeBeforeFall -= Time.fixedDeltaTime;
+			timeBeforeFall -= Time.deltaTime;
 			
 			if (timeBeforeFall <= 0) // acabou o tempo = caiu
 			{
@@ -80,7 +80,7 @@ public class TsjJail : MonoBehaviour {
 		
 		else if (touchGround) // já tocou no chao
 		{
-			timeJailDown -= Time.fixedDeltaTime;
+			timeJailDown -= Time.deltaTime;
 			
 			if (timeJailDown <= 0) // esperou um tempo já sobe
 			{

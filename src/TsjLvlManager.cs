@@ -71,7 +71,7 @@ public class TsjLvlManager : MonoBehaviour {
 				}
 				
 			}
-			startTime -= Time.fixedDeltaTime;
+			startTime -= Time.deltaTime;
 		}
 		
 		

@@ -269,6 +269,27 @@ public class BossTests : HostTest
 		Assert.True(cages[0].explosion.activeSelf);
 	}
 
+	/// <summary>With the physics step at 0.01 s and frames of 0.02 s, the waits still take their
+	/// seconds: 1 before the first wave, 1 before the cages fall, 0.5 on the floor.</summary>
+	[Fact]
+	public void TsjWaitsTakeTheirSecondsWhateverThePhysicsStep()
+	{
+		Time.fixedDeltaTime = 0.01f;
+		Tsj();
+		Host.Run(0.9f);
+		Assert.DoesNotContain(cages, c => c.canFall);
+		Host.Run(0.2f);
+		TsjJail[] falling = cages.Where(c => c.canFall).ToArray();
+		Assert.Equal(4, falling.Length);
+		Host.Run(1);
+		Assert.All(falling, c => Assert.Equal(3, c.rigidbody2D.gravityScale));
+		while (!falling[0].touchGround)
+			Frame();
+		for (int i = 0; i < 27; i++)
+			Frame();
+		Assert.All(falling, c => Assert.True(c.rigidbody2D.gravityScale < 0));
+	}
+
 	[Fact]
 	public void B2_SwitchDropsEndJailSavesAndLoadsMenu()
 	{

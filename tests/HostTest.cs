@@ -13,6 +13,7 @@ public abstract class HostTest
 		Host.Clear();
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f;
 		UnityEngine.Random.seed = 1;
 		Application.loadedLevelName = "";
 		SA_Singleton<UM_InAppPurchaseManager>.Forget();

@@ -14,7 +14,8 @@ namespace UnityEngine
 		public static float time => (float)Host.now;
 		/// <summary>A frame is a fixed 0.02 s of game time, scaled.</summary>
 		public static float deltaTime => 0.02f * timeScale;
-		public static float fixedDeltaTime => deltaTime;
+		/// <summary>The physics step set for the project: 0.02 s unless set, and not scaled.</summary>
+		public static float fixedDeltaTime = 0.02f;
 	}
 
 	/// <summary>The saved game, held in memory.</summary>
