@@ -18,10 +18,9 @@ public class CanSniperShoot : MonoBehaviour {
 
    public void detect()
    {
-	// Compares absolute x values, so mirrored positions count as close. Shooting stops when within
-	// distanceToPreventShooting.
-	if((Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) <= distanceXForDetection)){
-		if((Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) >= distanceToPreventShooting)){
+	// Shooting stops when within distanceToPreventShooting.
+	if((Mathf.Abs(target.position.x - transform.position.x) <= distanceXForDetection)){
+		if((Mathf.Abs(target.position.x - transform.position.x) >= distanceToPreventShooting)){
 			snipershootScript.canShoot = true;
 		}	
 		else{

@@ -54,16 +54,14 @@ public class GatlingShoot : MonoBehaviour {
 		
 		//check the distance to the player to start the attack
 		public void detect(){
-		// Compares absolute coordinates, so positions mirrored across zero count as near. For
-		// example, x=-5 and x=5 give a distance of 0.
-		if((Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) <= distanceXForDetection)){
-			if((Mathf.Abs(Mathf.Abs(target.position.y) - Mathf.Abs(transform.position.y)) <= distanceYForDetection)){
+		if((Mathf.Abs(target.position.x - transform.position.x) <= distanceXForDetection)){
+			if((Mathf.Abs(target.position.y - transform.position.y) <= distanceYForDetection)){
 				gatlingNear = true;
 			}	
 		}
 		
 		// A distance exactly equal to the limit counts as not near, because this check runs last.
-		if((Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) >= distanceXForDetection) || (Mathf.Abs(Mathf.Abs(target.position.y) - Mathf.Abs(transform.position.y)) >= distanceYForDetection)){
+		if((Mathf.Abs(target.position.x - transform.position.x) >= distanceXForDetection) || (Mathf.Abs(target.position.y - transform.position.y) >= distanceYForDetection)){
 			gatlingNear = false;
 		}
 		

@@ -173,10 +173,8 @@ public class ImprovedPatrol : MonoBehaviour {
 
     public void checkTarget()
     {
-        // Compares absolute coordinates, so distances are measured between magnitudes. Example:
-        // target x -3 and enemy x 3 give a gap of 0.
-        if (Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) <= distanceXForDetection
-            && Mathf.Abs(Mathf.Abs(target.position.y) - Mathf.Abs(transform.position.y)) <= distanceYForDetection)    
+        if (Mathf.Abs(target.position.x - transform.position.x) <= distanceXForDetection
+            && Mathf.Abs(target.position.y - transform.position.y) <= distanceYForDetection)    
         {
             isPatroling = false;
 
@@ -198,8 +196,8 @@ public class ImprovedPatrol : MonoBehaviour {
        }
 
 
-        else if ( Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) > distanceXForDetection ||
-                  Mathf.Abs(Mathf.Abs(target.position.y) - Mathf.Abs(transform.position.y)) > distanceYForDetection)
+        else if ( Mathf.Abs(target.position.x - transform.position.x) > distanceXForDetection ||
+                  Mathf.Abs(target.position.y - transform.position.y) > distanceYForDetection)
         {
             isPatroling = true;
         }        

@@ -115,8 +115,8 @@ public class TurretShoot : MonoBehaviour
 
         // The order matters: range sets the flag first, and the two checks after can only clear
         // it.
-        if (Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) <= distanceXForDetection &&
-            Mathf.Abs(Mathf.Abs(target.position.y) - Mathf.Abs(transform.position.y)) <= distanceYForDetection)
+        if (Mathf.Abs(target.position.x - transform.position.x) <= distanceXForDetection &&
+            Mathf.Abs(target.position.y - transform.position.y) <= distanceYForDetection)
         {
             isTurretNear = true;
         }
@@ -124,14 +124,14 @@ public class TurretShoot : MonoBehaviour
 
         // Inside distanceToPreventShooting in X the turret holds fire, so a player standing next
         // to it is not hit.
-        if (Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) < distanceToPreventShooting)
+        if (Mathf.Abs(target.position.x - transform.position.x) < distanceToPreventShooting)
         {
             isTurretNear = false;
 
         }
 
-        if (Mathf.Abs(Mathf.Abs(target.position.x) - Mathf.Abs(transform.position.x)) >= distanceXForDetection ||
-             Mathf.Abs(Mathf.Abs(target.position.y) - Mathf.Abs(transform.position.y)) >= distanceYForDetection)
+        if (Mathf.Abs(target.position.x - transform.position.x) >= distanceXForDetection ||
+             Mathf.Abs(target.position.y - transform.position.y) >= distanceYForDetection)
         {
             isTurretNear = false;
         }

@@ -185,13 +185,13 @@ public class LevelTests : HostTest
 		Assert.Equal(2, walker.rigidbody2D.gravityScale);
 	}
 
-	static ImprovedPatrol Soldier(float playerX, float playerY = 0)
+	static ImprovedPatrol Soldier(float playerX, float playerY = 0, float x = 0)
 	{
 		ImprovedPatrol soldier = null;
 		Scene(() =>
 		{
 			Obj("Player", playerX, playerY);
-			GameObject o = Obj("GNB");
+			GameObject o = Obj("GNB", x);
 			o.AddComponent<Rigidbody2D>();
 			o.AddComponent<BoxCollider2D>();
 			o.AddComponent<Animator>();
@@ -347,14 +347,14 @@ public class LevelTests : HostTest
 		}
 	}
 
-	static TurretShoot Turret(float playerX, bool afterPass = false, float cameraX = 0)
+	static TurretShoot Turret(float playerX, bool afterPass = false, float cameraX = 0, float x = 0)
 	{
 		TurretShoot turret = null;
 		Scene(() =>
 		{
 			Cam(cameraX);
 			Obj("Player", playerX);
-			GameObject o = Obj("turret");
+			GameObject o = Obj("turret", x);
 			o.AddComponent<SpriteRenderer>();
 			turret = o.AddComponent<TurretShoot>();
 			(turret.shotPrefab, turret.turretShootSound, turret.deactivateAfterPass) = (ShotPrefab(), o.AddComponent<AudioSource>(), afterPass);
@@ -429,6 +429,26 @@ public class LevelTests : HostTest
 		Assert.InRange(Velocity(Shots("left").Single()).x, -7, -3);
 		Assert.InRange(Velocity(Shots("left").Single()).y, 1, 7);
 		Assert.True(right.tankShootSound.isPlaying && left.tankShootSound.isPlaying);
+	}
+
+	/// <summary>Distances are measured between positions, not between their sizes, so a player
+	/// far away on the other side of x = 0 is out of range.</summary>
+	[Fact]
+	public void FarPlayerAcrossZeroIsNotDetected()
+	{
+		Assert.True(Soldier(-6, x: 6).isPatroling);
+		Assert.Empty(Shots());
+		Turret(-3, x: 6);
+		Host.Run(2.1f);
+		Assert.Empty(Shots());
+		Scene(() =>
+		{
+			Obj("Player", -6);
+			GatlingShoot gatling = Obj("gatling", 6).AddComponent<GatlingShoot>();
+			(gatling.shotPrefab, gatling.distanceXForDetection, gatling.distanceYForDetection) = (ShotPrefab(), 5, 3);
+		});
+		Host.Step();
+		Assert.Empty(Shots());
 	}
 
 	[Fact]
