@@ -12,6 +12,7 @@ public class RoundSawBackAndForth : MonoBehaviour {
 	public float speed;
 	Vector3 currentVelocity;
 	public float delayTime; 
+	bool waiting;
 
 	void Start () {
 		// A negative speed only picks the first direction; speed is then kept positive so Update
@@ -28,6 +29,8 @@ public class RoundSawBackAndForth : MonoBehaviour {
 	}
 	
 	void Update () {
+		// One pause at a time: the equality test below stays true for every frame of the pause.
+		if (waiting) return;
 		    if ((transform.position.x >= rightBound))
 			{
 				// Snaps to the bound so the exact equality test below matches on the same frame.
@@ -58,7 +61,11 @@ public class RoundSawBackAndForth : MonoBehaviour {
 
 	public IEnumerator delayAtEnds()
 	{
+		waiting = true;
 		yield return new WaitForSeconds(delayTime);
 		rigidbody2D.velocity = currentVelocity;
+		// Waits for the physics step that moves the body off the end before the ends are tested again.
+		yield return new WaitForFixedUpdate();
+		waiting = false;
 	}
 }

@@ -12,6 +12,7 @@ public class RoundSawUpAndDown : MonoBehaviour {
 	public float speed;
 	Vector3 currentVelocity;
 	public float delayTime; 
+	bool waiting;
 
 	void Start () {
 		// A negative speed only sets the initial direction; speed is stored positive afterwards.
@@ -27,6 +28,8 @@ public class RoundSawUpAndDown : MonoBehaviour {
 	}
 	
 	void Update () {
+		// One pause at a time: the equality test below stays true for every frame of the pause.
+		if (waiting) return;
 		if ((transform.position.y >= maxHeight))
 		{
 			// Clamping to maxHeight makes the equality check below true this frame.
@@ -56,7 +59,11 @@ public class RoundSawUpAndDown : MonoBehaviour {
 
 	public IEnumerator delayAtEnds()
 	{
+		waiting = true;
 		yield return new WaitForSeconds(delayTime);
 		rigidbody2D.velocity = currentVelocity;
+		// Waits for the physics step that moves the body off the end before the ends are tested again.
+		yield return new WaitForFixedUpdate();
+		waiting = false;
 	}
 }

@@ -614,6 +614,29 @@ public class LevelTests : HostTest
 		Assert.False(sound.isPlaying);
 	}
 
+	/// <summary>A pause longer than the way across: each end still gets its full pause.</summary>
+	[Fact]
+	public void SawsPauseTheFullDelayAtEveryEnd()
+	{
+		RoundSawBackAndForth across = null;
+		RoundSawUpAndDown upDown = null;
+		Scene(() =>
+		{
+			across = Obj("saw").AddComponent<RoundSawBackAndForth>();
+			(across.leftBound, across.rightBound, across.speed, across.delayTime) = (-1, 1, 2, 1.5f);
+			upDown = Obj("saw2").AddComponent<RoundSawUpAndDown>();
+			(upDown.minHeight, upDown.maxHeight, upDown.speed, upDown.delayTime) = (-1, 1, 2, 1.5f);
+			across.gameObject.AddComponent<Rigidbody2D>();
+			upDown.gameObject.AddComponent<Rigidbody2D>();
+		});
+		Host.Run(3.2f);
+		Assert.Equal((-1f, -1f), (X(across), upDown.transform.position.y));
+		Host.Run(1.2f);
+		Assert.Equal((-1f, -1f), (X(across), upDown.transform.position.y));
+		Host.Run(0.3f);
+		Assert.True(X(across) > -1 && upDown.transform.position.y > -1);
+	}
+
 	[Fact]
 	public void V13_TiresSpawnEveryIntervalAndEndAtTireEnd()
 	{

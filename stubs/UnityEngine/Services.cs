@@ -114,4 +114,6 @@ namespace UnityEngine
 	}
 
 	public class WaitForEndOfFrame { }
+
+	public class WaitForFixedUpdate { }
 }
