@@ -7,11 +7,13 @@ public class BuyLotteryTicket : MonoBehaviour {
 	public static int price;
 	public int ticketPrice;
 	public string levelName;
+	private bool bought;
 
 	void OnClick() {
 		int coins = PlayerPrefs.GetInt("TCoins");
-		// With too few coins the tap is ignored.
-		if (coins >= ticketPrice) {
+		// With too few coins, or once bought while the level loads, the tap is ignored.
+		if (coins >= ticketPrice && !bought) {
+			bought = true;
 			price = ticketPrice;
 			PlayerPrefs.SetInt("TCoins", coins - ticketPrice);
 			if (!string.IsNullOrEmpty( levelName ) ) 

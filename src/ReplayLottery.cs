@@ -31,6 +31,7 @@ public class ReplayLottery : MonoBehaviour {
 			// The ticket price is deducted and saved before the scene reloads.
 			tempMoney = tempMoney - BuyLotteryTicket.price;
 			PlayerPrefs.SetInt("TCoins", tempMoney);
+			canPlayAgain = false;
 			if (!string.IsNullOrEmpty( levelName ) ) 
 			{ 
 				Time.timeScale = 1;

@@ -9,13 +9,14 @@ public class LotteryTests : HostTest
 	static int Coins => PlayerPrefs.GetInt("TCoins");
 
 	/// <summary>Taps the menu's ticket button with those coins saved; true when the lottery opened.</summary>
-	static bool Open(int coins, int price = 20, string language = "English")
+	static bool Open(int coins, int price = 20, string language = "English", int taps = 1)
 	{
 		PlayerPrefs.SetInt("TCoins", coins);
 		PlayerPrefs.SetString("Language", language);
 		BuyLotteryTicket ticket = null;
 		Host.Load(() => ticket = LotteryScene.TicketButton(price));
-		UITap.Tap(ticket.gameObject);
+		for (int i = 0; i < taps; i++)
+			UITap.Tap(ticket.gameObject);
 		Host.Step();
 		Host.Step();
 		return Application.loadedLevelName == LotteryScene.Level;
@@ -187,6 +188,18 @@ public class LotteryTests : HostTest
 		Assert.Equal(60, Coins);
 		Assert.NotSame(oldStart, LotteryScene.start);
 		Assert.Equal(LotteryScene.Level, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TicketAndReplayTappedTwiceBeforeTheLoadPayOnce()
+	{
+		Open(coins: 100, price: 20, taps: 2);
+		Assert.Equal(80, Coins);
+		PlayRound(0);
+		UITap.Tap(LotteryScene.replay.gameObject);
+		UITap.Tap(LotteryScene.replay.gameObject);
+		Host.Step();
+		Assert.Equal(60, Coins);
 	}
 
 	[Fact]
