@@ -24,9 +24,13 @@ public class ButtonBuyWithCoins : MonoBehaviour {
 
 	void Update(){
 
-		// Only greys the button. A click with too few coins is still refused in OnClick.
+		// Greys the button while coins are short, and restores its colour once they suffice. A click
+		// with too few coins is still refused in OnClick.
 		if(PlayerPrefs.GetInt("TCoins") < price){
 			buttonSprite.color = Color.gray;
+		}
+		else{
+			buttonSprite.color = canBuyColor;
 		}
 	}
 

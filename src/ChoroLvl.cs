@@ -55,6 +55,7 @@ public class ChoroLvl: MonoBehaviour {
 		
 		if (isChasing)
 		{
+			Stopped = false;
 			Chase();//see if is close enough to the y values to start chasing
 		}
 		

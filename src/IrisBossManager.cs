@@ -189,7 +189,7 @@ public class IrisBossManager : MonoBehaviour {
 							if(fifthWaveTime <= 0){
 								endFifthWave();
 								//HERE YOU SPAWN THE PLATFORM TO RELEASE THE LAST CHORO.
-								if(chorosCount == 0 && canSpawnThePlatform == true){
+								if(chorosCount == 0 && fifthWaveEnded == true && canSpawnThePlatform == true){
 									canSpawnThePlatform = false;
 									Transform platformClone = Instantiate(platformPrefab, platformSpawnPoint.position, Quaternion.identity) as Transform;
 									ronda5.enabled = false;

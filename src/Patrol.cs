@@ -22,8 +22,7 @@ public class Patrol : MonoBehaviour {
         maxX = transform.position.x + maxX;
         minX = transform.position.x - minX;
 
-        // The step is Time.deltaTime captured at Start and reused every frame, so the speed does
-        // not follow later frame times.
+        // Only the direction of this vector is used: each frame moves speed * Time.deltaTime.
         currentMovementVector = new Vector3(Time.deltaTime, 0f, 0f);
 
     }
@@ -51,7 +50,7 @@ public class Patrol : MonoBehaviour {
 
             else
             {
-                transform.Translate(currentMovementVector * speed);
+                transform.Translate(currentMovementVector.normalized * Time.deltaTime * speed);
                
             }
         }

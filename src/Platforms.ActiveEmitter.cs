@@ -119,7 +119,7 @@ public class ActivateEmitter : Platform2D {
 		}
 		else
 		{
-			if(emitterActive == false)
+			if(emitterActive == false && targetEmitter != null)
 			{
 				targetEmitter.allowEmision = false;
 			}

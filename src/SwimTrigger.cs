@@ -9,6 +9,8 @@ public class SwimTrigger : MonoBehaviour
 	{
 
 		// The controller is looked up on the collider's parent object, not on the collider itself.
+		if (other.transform.parent == null)
+			return;
 		RaycastCharacterController2D Controller = other.transform.parent.gameObject.GetComponent<RaycastCharacterController2D> ();
 		// Colliders whose parent has no controller are ignored.
 		if (Controller != null)
@@ -18,6 +20,8 @@ public class SwimTrigger : MonoBehaviour
 	void OnTriggerExit2D (Collider2D other)
 	{
 
+		if (other.transform.parent == null)
+			return;
 		RaycastCharacterController2D Controller = other.transform.parent.gameObject.GetComponent<RaycastCharacterController2D> ();
 		if (Controller != null)
 			Controller.IsSwimming = false;
