@@ -181,7 +181,8 @@ namespace UnityEngine
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body) => Resume(new Routine { owner = owner, body = body });
 
 		/// <summary>Runs a coroutine to its next yield: null and WaitForFixedUpdate wait a frame (and
-		/// so its physics step), WaitForSeconds its time, WaitForEndOfFrame the end of this frame. It ends with its object.</summary>
+		/// so its physics step), WaitForSeconds its time, WaitForEndOfFrame the end of this frame.
+		/// It ends with its object.</summary>
 		static void Resume(Routine r)
 		{
 			routines.Remove(r);
