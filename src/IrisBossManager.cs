@@ -191,7 +191,7 @@ public class IrisBossManager : MonoBehaviour {
 								//HERE YOU SPAWN THE PLATFORM TO RELEASE THE LAST CHORO.
 								if(chorosCount == 0 && fifthWaveEnded == true && canSpawnThePlatform == true){
 									canSpawnThePlatform = false;
-									Transform platformClone = Instantiate(platformPrefab, platformSpawnPoint.position, Quaternion.identity) as Transform;
+									Instantiate(platformPrefab, platformSpawnPoint.position, Quaternion.identity);
 									ronda5.enabled = false;
 									round5.enabled = false;
 									this.enabled = false;
@@ -238,35 +238,35 @@ public class IrisBossManager : MonoBehaviour {
 				leftChoroRandomizer = Random.Range(1,9);
 				switch (leftChoroRandomizer){
 				case 1:
-					Transform leftOneChoroClone = Instantiate(leftChoroOnePrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroOnePrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 2:
-					Transform leftTwoChoroClone = Instantiate(leftChoroTwoPrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroTwoPrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 3:
-					Transform leftThreeChoroClone = Instantiate(leftChoroThreePrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroThreePrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 4:
-					Transform leftFourChoroClone = Instantiate(leftChoroFourPrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroFourPrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 5:
-					Transform leftFiveChoroClone = Instantiate(leftChoroFivePrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroFivePrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 6:
-					Transform leftSixChoroClone = Instantiate(leftChoroSixPrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroSixPrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 7:
-					Transform leftSevenChoroClone = Instantiate(leftChoroSevenPrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroSevenPrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 8:
-					Transform leftEightChoroClone = Instantiate(leftChoroEightPrefab, leftSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(leftChoroEightPrefab, leftSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				default:
@@ -278,35 +278,35 @@ public class IrisBossManager : MonoBehaviour {
 				rightChoroRandomizer = Random.Range(1,9);
 				switch (rightChoroRandomizer){
 				case 1:
-					Transform rightOneChoroClone = Instantiate(rightChoroOnePrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroOnePrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 2:
-					Transform rightTwoChoroClone = Instantiate(rightChoroTwoPrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroTwoPrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 3:
-					Transform rightThreeChoroClone = Instantiate(rightChoroThreePrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroThreePrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 4:
-					Transform rightFourChoroClone = Instantiate(rightChoroFourPrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroFourPrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 5:
-					Transform rightFiveChoroClone = Instantiate(rightChoroFivePrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroFivePrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 6:
-					Transform rightSixChoroClone = Instantiate(rightChoroSixPrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroSixPrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 7:
-					Transform rightSevenChoroClone = Instantiate(rightChoroSevenPrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroSevenPrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				case 8:
-					Transform rightEightChoroClone = Instantiate(rightChoroEightPrefab, rightSpawnPoint.position, Quaternion.identity) as Transform;
+					Instantiate(rightChoroEightPrefab, rightSpawnPoint.position, Quaternion.identity);
 					chorosCount ++;
 					break;
 				default:

@@ -33,7 +33,7 @@ public class TireSpawner : MonoBehaviour
 	}
 	public void spawnTire()
 	{
-		Transform ThrowItemClone = Instantiate(tirePrefab, transform.position, Quaternion.identity) as Transform;
+		Instantiate(tirePrefab, transform.position, Quaternion.identity);
 	}
 
 }

@@ -28,12 +28,12 @@ public class TriggerToReleaseChoros : MonoBehaviour {
 		leftScapeWall.enabled = false;
 		rightScapeWall.enabled = false;
 		// These clones are not added to the manager's chorosCount.
-		Transform choroPrefabOneClone = Instantiate(choroPrefabOne, releaseChoroSpotOne.position, Quaternion.identity) as Transform;
-		Transform choroPrefabTwoClone = Instantiate(choroPrefabTwo, releaseChoroSpotTwo.position, Quaternion.identity) as Transform;
-		Transform choroPrefabThreeClone = Instantiate(choroPrefabThree, releaseChoroSpotOne.position, Quaternion.identity) as Transform;
-		Transform choroPrefabFourClone = Instantiate(choroPrefabFour, releaseChoroSpotTwo.position, Quaternion.identity) as Transform;
-		Transform choroPrefabFiveClone = Instantiate(choroPrefabFive, releaseChoroSpotOne.position, Quaternion.identity) as Transform;
-		Transform choroPrefabSixClone = Instantiate(choroPrefabSix, releaseChoroSpotTwo.position, Quaternion.identity) as Transform;
+		Instantiate(choroPrefabOne, releaseChoroSpotOne.position, Quaternion.identity);
+		Instantiate(choroPrefabTwo, releaseChoroSpotTwo.position, Quaternion.identity);
+		Instantiate(choroPrefabThree, releaseChoroSpotOne.position, Quaternion.identity);
+		Instantiate(choroPrefabFour, releaseChoroSpotTwo.position, Quaternion.identity);
+		Instantiate(choroPrefabFive, releaseChoroSpotOne.position, Quaternion.identity);
+		Instantiate(choroPrefabSix, releaseChoroSpotTwo.position, Quaternion.identity);
 		// Turning the trigger off stops the six enemies from being released again on a later
 		// touch.
 		collider2D.enabled = false;
