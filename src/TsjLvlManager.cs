@@ -75,8 +75,8 @@ public class TsjLvlManager : MonoBehaviour {
 		}
 		
 		
-		// Attack clears waveBegan at once, so each wave fires a single time. Because the check is
-		// <=, numberOfWaves + 1 waves actually fall.
+		// Attack clears waveBegan at once, so each wave fires a single time. The count that passes
+		// numberOfWaves ends the level below in the same frame, so numberOfWaves waves fall.
 		if ( waveBegan && currentWaves <= numberOfWaves && startTime <= 0) //atacar com as jaulas
 		{
 			alarmSound.Stop();
